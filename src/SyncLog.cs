@@ -102,7 +102,7 @@ namespace Sage.Business.Transportation
 			// Captures the comma-separated table list after FROM, either at the end of the query
 			// or before " WHERE". A query of "SELECT a FROM t1, t2 WHERE x" yields "t1" and "t2".
 			// Joins and other characters end or fail the match.
-			Regex r = new Regex(@"(?i)[ ]+FROM[ ]+(?'tables'[a-zA-Z0-9_/'\| ,]*)\Z|[ ]+FROM[ ]+(?'tables'[a-zA-Z0-9_/'\| ,]*) WHERE");
+			Regex r = new Regex(@"(?i)[ ]+FROM[ ]+(?'tables'[a-zA-Z0-9_/'\| ,]*) WHERE|[ ]+FROM[ ]+(?'tables'[a-zA-Z0-9_/'\| ,]*)\Z");
 			Match match = r.Match(target.Query);
 
 			// With no match, the entry is still logged, with no source tables.

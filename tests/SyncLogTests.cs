@@ -40,7 +40,7 @@ namespace Sage.Business.Transportation.Tests
 		public void UpdateSyncLog_AppendsAnEntryWithNamesAndSourceTables()
 		{
 			LogQuery("SELECT a FROM Customers");
-			SyncLogEntry entry = LogQuery("SELECT a FROM Customers , Orders");
+			SyncLogEntry entry = LogQuery("select a from Customers , Orders");
 
 			Assert.Equal(2, SyncLog.ReadLog().SyncLogEntries.Count);
 			Assert.Equal("Legacy", entry.SourceDatabase);
@@ -52,6 +52,15 @@ namespace Sage.Business.Transportation.Tests
 			Assert.Equal("Account", entry.TargetTable);
 			Assert.Equal("map.xml", entry.MapFile);
 			Assert.Equal(new[] { "Customers", "Orders" }, entry.SourceTables.Select(t => t.Name));
+		}
+
+		[Fact]
+		public void UpdateSyncLog_StopsTheTableListAtWhere()
+		{
+			SyncLogEntry entry = LogQuery("SELECT a FROM t1, t2 WHERE x");
+
+			Assert.Equal(new[] { "t1", "t2" }, entry.SourceTables.Select(t => t.Name));
+			Assert.Single(SyncLog.ReadLog().FindEntriesBySourceTableAndSourceDatabase("t2", "Legacy"));
 		}
 
 		[Fact]
