@@ -1,5 +1,4 @@
 using System.IO;
-using Sage.Business.Transportation;
 using Xunit;
 
 namespace Sage.Business.Transportation.Tests

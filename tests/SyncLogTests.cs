@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using Sage.Business.Transportation;
 using Xunit;
 
 namespace Sage.Business.Transportation.Tests
