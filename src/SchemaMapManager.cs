@@ -28,10 +28,17 @@ namespace Sage.Business.Transportation
 				// Clearing the resolver stops the reader from fetching external DTDs or entities
 				// named in the file.
 				textReader.XmlResolver = null;
-				// The "as" cast gives null rather than throwing if the root does not deserialize
-				// to Targets.
-				Targets t = s.Deserialize(textReader) as Targets;
-				textReader.Close();
+				Targets t;
+				try
+				{
+					// The "as" cast gives null rather than throwing if the root does not deserialize
+					// to Targets.
+					t = s.Deserialize(textReader) as Targets;
+				}
+				finally
+				{
+					textReader.Close();
+				}
 				return t;
 			}
 			else
@@ -90,7 +97,7 @@ namespace Sage.Business.Transportation
 			MemoryStream s = new MemoryStream();
 			XmlSerializer ser = new XmlSerializer(typeof(Targets));
 			XmlTextWriter textWriter =
-				new XmlTextWriter(s, System.Text.Encoding.Default);
+				new XmlTextWriter(s, System.Text.Encoding.UTF8);
 			ser.Serialize(textWriter, t);
 			// Rewinding without flushing the writer first can leave buffered output out of the
 			// returned string.

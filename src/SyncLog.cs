@@ -144,9 +144,15 @@ namespace Sage.Business.Transportation
 				XmlSerializer s = new XmlSerializer(typeof(SyncLog));
 				XmlTextReader textReader = new XmlTextReader(xmlPath);
 				textReader.XmlResolver = null;
-				// A file that does not deserialize as SyncLog yields null here.
-				log = s.Deserialize(textReader) as SyncLog;
-				textReader.Close();
+				try
+				{
+					// A file that does not deserialize as SyncLog yields null here.
+					log = s.Deserialize(textReader) as SyncLog;
+				}
+				finally
+				{
+					textReader.Close();
+				}
 			}
 			return log;
 		}

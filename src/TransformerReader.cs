@@ -20,8 +20,15 @@ namespace Sage.Business.Transportation {
 				new XmlTextReader(filename);
 			// Clearing the resolver keeps external DTDs and entities from being fetched.
 			textReader.XmlResolver = null;
-			Transformers t = s.Deserialize(textReader) as Transformers;
-			textReader.Close();
+			Transformers t;
+			try
+			{
+				t = s.Deserialize(textReader) as Transformers;
+			}
+			finally
+			{
+				textReader.Close();
+			}
 			return t;
 		}
 
